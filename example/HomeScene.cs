@@ -10,7 +10,6 @@ public class HomeScene
 {
     public readonly Init init;
     public readonly UserActions_Home home;
-    public readonly AU au;
 
     public HomeScene()
     {
@@ -19,7 +18,7 @@ public class HomeScene
         var toggleGameMusic = _Component<Toggle>("toggleGameMusic");
         var toggleMenuMusic = _Component<Toggle>("toggleMenuMusic");
 
-        au = _Component<AU>("AU");
+        var au = _Component<AU>("AU");
         au.music = music;
 
         init = _Component<Init>("Init");

@@ -108,8 +108,8 @@ static void Print(HomeScene scene)
         + ", Next " + (home.buttonNext.GetComponent<Button>().interactable ? "enabled" : "disabled"));
     Console.WriteLine("shown: " + string.Join(" ", shown.Where(o => o.activeSelf).Select(o => o.name)));
     Console.WriteLine("exit button: " + home.textExitButton.text);
-    Console.WriteLine("track on: " + string.Join(" ", Enumerable.Range(0, 5).Where(i => home.togglesTrace[i].isOn).Select(i => i + 1))
-        + ", time on: " + string.Join(" ", Enumerable.Range(0, 4).Where(i => home.togglesTime[i].isOn).Select(i => times[i]))
+    Console.WriteLine("track on: " + string.Join(" ", Enumerable.Range(0, home.togglesTrace.Length).Where(i => home.togglesTrace[i].isOn).Select(i => i + 1))
+        + ", time on: " + string.Join(" ", Enumerable.Range(0, home.togglesTime.Length).Where(i => home.togglesTime[i].isOn).Select(i => times[i]))
         + ", time locks: " + string.Join(" ", locks.Where(o => o.activeSelf).Select(o => o.name)));
     Console.WriteLine("buy-track price: " + home.textPriceTrace.text);
     Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "sensitivity {0}, game music {1}, menu music {2}, music volume {3}, {4}",
