@@ -117,7 +117,7 @@ public static class DataBaseHelper
     /// <summary>
     /// Saves the track-and-time unlock named by key as owned, under the key that Load_Trace reads.
     /// </summary>
-    public static void Save_selectedTrace(string key)
+    public static void Save_Trace(string key)
     {
         PlayerPrefs.SetInt(key, 1);
     }
