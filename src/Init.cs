@@ -15,7 +15,7 @@ public class Init : MonoBehaviour
 
     private float _targetA;
     private float _smoothTime;
-    private float _outA;
+    private float _velocityA;
 
     private void Awake()
     {
@@ -37,7 +37,7 @@ public class Init : MonoBehaviour
         _targetA = 1;
         _smoothTime = 0.5f;
         // SmoothDamp velocity, carried between frames by ref; it starts at rest.
-        _outA = 0;
+        _velocityA = 0;
     }
 
     private void _InitializeCommonData()
@@ -140,7 +140,7 @@ public class Init : MonoBehaviour
             _targetA = 1f;
         }
 
-        var a = Mathf.SmoothDamp(touchForStart.color.a, _targetA, ref _outA, _smoothTime);
+        var a = Mathf.SmoothDamp(touchForStart.color.a, _targetA, ref _velocityA, _smoothTime);
         touchForStart.color = new Color(touchForStart.color.r, touchForStart.color.g, touchForStart.color.b, a);
     }
 }
