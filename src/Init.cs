@@ -116,8 +116,8 @@ public class Init : MonoBehaviour
         // full.
         music.volume = CommonData.menuMusic;
         sensivitySlider.value = CommonData.sensivity;
-        toggleGameMusic.isOn = (CommonData.gameMusic == 1 ? true : false);
-        toggleMenuMusic.isOn = (CommonData.menuMusic == 1 ? true : false);
+        toggleGameMusic.isOn = CommonData.gameMusic == 1;
+        toggleMenuMusic.isOn = CommonData.menuMusic == 1;
     }
 
     private void _ChangeTextAlfa()
